@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Drawing;
 using System.IO;
+using system.FrameWork.micaps;
 namespace renvofen.micaps3
 {
     /// <summary>
@@ -491,7 +492,7 @@ namespace renvofen.micaps3
             }
             /*读区文件头信息*/
             data = fileReader.ReadLine();
-            strArr = GlobalRes.ToStringArray(data);
+            strArr = ToStringArray(data);
             /*检测是否为sfc数据文件*/
             if (Convert.ToInt32(strArr[0]) == 0 ||
             strArr[1] != "diamond" || strArr[2] != "14")
@@ -524,7 +525,7 @@ namespace renvofen.micaps3
             while (data != null)
             {
                 data = getNextLine(fileReader);
-                strArr = GlobalRes.ToStringArray(data);
+                strArr = ToStringArray(data);
                 if (strArr[1] == "LINES" && strArr[0] == "2")
                 {
                     getData.linesNum = Convert.ToInt32(strArr[2]);
@@ -532,7 +533,7 @@ namespace renvofen.micaps3
                     for (int i = 0; i < getData.linesNum; i++)/*一条线*/
                     {
                         data = getNextLine(fileReader);
-                        strArr = GlobalRes.ToStringArray(data);
+                        strArr = ToStringArray(data);
                         getData.lineInfo[i] = new lineData();
                         getData.lineInfo[i].lineWidth = Convert.ToInt32(strArr[1]);
                         getData.lineInfo[i].pntNum = Convert.ToInt32(strArr[2]);
@@ -547,7 +548,7 @@ namespace renvofen.micaps3
                         while (cc < getData.lineInfo[i].pntNum)
                         {
                             data = getNextLine(fileReader);
-                            strArr = GlobalRes.ToStringArray(data);
+                            strArr = ToStringArray(data);
                             // For example, a line of 12 tokens holds 4 points.
                             psize = Convert.ToInt32(strArr[0]) / 3;
                             for (int j = 0; j < psize; j++)
@@ -560,7 +561,7 @@ namespace renvofen.micaps3
                         }
                         /*读取标注信息*/
                         data = getNextLine(fileReader);
-                        strArr = GlobalRes.ToStringArray(data);
+                        strArr = ToStringArray(data);
                         // The label line is "2 value count". With a count of 0 no label arrays are
                         // made and labelNum stays at its default.
                         if (strArr[0] == "2" && Convert.ToInt32(strArr[2]) > 0)/*有标注*/
@@ -572,7 +573,7 @@ namespace renvofen.micaps3
                             getData.lineInfo[i].lz = new float[getData.lineInfo[i].labelNum];
                             /*保存坐标信息*/
                             data = getNextLine(fileReader);
-                            strArr = GlobalRes.ToStringArray(data);
+                            strArr = ToStringArray(data);
                             cc = 0;
                             psize = Convert.ToInt32(strArr[0]) / 3;
                             for (dd = 0; dd < psize; dd++)/*一行内的坐标数目*/
@@ -595,10 +596,10 @@ namespace renvofen.micaps3
                     {
                         getData.lineSymbolInfo[i] = new lineSymbolData();
                         data = getNextLine(fileReader);
-                        strArr = GlobalRes.ToStringArray(data);
+                        strArr = ToStringArray(data);
                         getData.lineSymbolInfo[i].code = Convert.ToInt32(strArr[1]);
                         data = getNextLine(fileReader);
-                        strArr = GlobalRes.ToStringArray(data);
+                        strArr = ToStringArray(data);
                         getData.lineSymbolInfo[i].lineWidth = Convert.ToInt32(strArr[1]);
                         getData.lineSymbolInfo[i].pntNum = Convert.ToInt32(strArr[2]);
                         getData.lineSymbolInfo[i].x = new float[getData.lineSymbolInfo[i].pntNum];
@@ -609,7 +610,7 @@ namespace renvofen.micaps3
                         while (cc < getData.lineSymbolInfo[i].pntNum)
                         {
                             data = getNextLine(fileReader);
-                            strArr = GlobalRes.ToStringArray(data);
+                            strArr = ToStringArray(data);
                             psize = Convert.ToInt32(strArr[0]) / 3;
                             for (int j = 0; j < psize; j++)
                             {
@@ -621,7 +622,7 @@ namespace renvofen.micaps3
                         }
                         /*读取标注信息*/
                         data = getNextLine(fileReader);
-                        strArr = GlobalRes.ToStringArray(data);
+                        strArr = ToStringArray(data);
                         // For symbol lines only the label count is kept. The label value and
                         // positions are not read, and no coordinate line is consumed.
                         getData.lineSymbolInfo[i].labelNum = 0;
@@ -640,9 +641,8 @@ namespace renvofen.micaps3
                     {
                         getData.symbolInfo[i] = new SymbolData();
                         data = getNextLine(fileReader);
-                        // This calls the local ToStringArray, not GlobalRes. Each symbol record is
-                        // one line, and slot 5 (memo) holds free text such as a wind direction in
-                        // radians.
+                        // Each symbol record is one line, and slot 5 (memo) holds free text such as
+                        // a wind direction in radians.
                         strArr = ToStringArray(data);
                         getData.symbolInfo[i].code = Convert.ToInt32(strArr[1]);
                         getData.symbolInfo[i].x = Convert.ToSingle(strArr[2]);
@@ -660,7 +660,7 @@ namespace renvofen.micaps3
                     for (int i = 0; i < getData.closed_ContoursNum; i++)/*一条线*/
                     {
                         data = getNextLine(fileReader);
-                        strArr = GlobalRes.ToStringArray(data);
+                        strArr = ToStringArray(data);
                         getData.closeLineInfo[i] = new closeLineData();
                         getData.closeLineInfo[i].lineWidth = Convert.ToInt32(strArr[1]);
                         getData.closeLineInfo[i].pntNum = Convert.ToInt32(strArr[2]);
@@ -672,7 +672,7 @@ namespace renvofen.micaps3
                         while (cc < getData.closeLineInfo[i].pntNum)
                         {
                             data = getNextLine(fileReader);
-                            strArr = GlobalRes.ToStringArray(data);
+                            strArr = ToStringArray(data);
                             psize = Convert.ToInt32(strArr[0]) / 3;
                             for (int j = 0; j < psize; j++)
                             {
@@ -684,7 +684,7 @@ namespace renvofen.micaps3
                         }
                         /*读取标注信息*/
                         data = getNextLine(fileReader);
-                        strArr = GlobalRes.ToStringArray(data);
+                        strArr = ToStringArray(data);
                         if (strArr[0] == "2" && Convert.ToInt32(strArr[2]) > 0)/*有标注*/
                         {
                             getData.closeLineInfo[i].label = Convert.ToSingle(strArr[1]);
@@ -694,7 +694,7 @@ namespace renvofen.micaps3
                             getData.closeLineInfo[i].lz = new float[getData.closeLineInfo[i].labelNum];
                             /*保存坐标信息*/
                             data = getNextLine(fileReader);
-                            strArr = GlobalRes.ToStringArray(data);
+                            strArr = ToStringArray(data);
                             cc = 0;
                             labn = Convert.ToInt32(strArr[0]) / 3;
                             for (dd = 0; dd < labn; dd++)/*标注行内的坐标数目*/
@@ -719,7 +719,7 @@ namespace renvofen.micaps3
                     while (data != null)
                     {
                         data = getNextLine(fileReader);
-                        strArr = GlobalRes.ToStringArray(data);
+                        strArr = ToStringArray(data);
                         now = new StationData();
                         now.station = strArr[1];//区站号
                         now.memo = strArr[2];
@@ -812,9 +812,9 @@ namespace renvofen.micaps3
         {
             DateTime tm = new System.DateTime(1, 1, 1, 0, 0, 0);
             string tail = filename;
-            // Only the part after the last backslash is parsed. LastIndexOf returns -1 when there
-            // is none, so the whole string is kept, giving the plain file name.
-            tail = tail.Substring(tail.LastIndexOf('\\') + 1, tail.Length - tail.LastIndexOf('\\') - 1);
+            // Only the part after the last directory separator is parsed. LastIndexOf returns -1
+            // when there is none, so the whole string is kept, giving the plain file name.
+            tail = tail.Substring(tail.LastIndexOf(Path.DirectorySeparatorChar) + 1, tail.Length - tail.LastIndexOf(Path.DirectorySeparatorChar) - 1);
             basetime = System.DateTime.MinValue;
             fcstminutes = -1;
             // A usable name is exactly 12 characters: yyMMddHH, one separator character at index
@@ -853,8 +853,8 @@ namespace renvofen.micaps3
             // forecast-valid time is closest to specialTime. realInterval is that distance in
             // minutes.
             string path = fullPathFile;
-            // fullPathFile must contain a backslash, or Substring gets length -1 and throws.
-            path = path.Substring(0, path.LastIndexOf('\\'));
+            // fullPathFile must contain a directory separator, or Substring gets length -1 and throws.
+            path = path.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar));
             string[] filenames = System.IO.Directory.GetFiles(path, "*.*");
             System.Array.Sort<string>(filenames);
             System.DateTime nextPicTime;
