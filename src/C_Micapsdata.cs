@@ -7,8 +7,8 @@ namespace renvofen.micaps3
 {
     /// <summary>
     /// A map layer for diamond 14 chart files. ReadFile fills getData, and Draw paints it through
-    /// map.MemTY. Calling ReadFile twice on the same instance keeps any section the second file
-    /// lacks.
+    /// map.MemTY. Calling ReadFile again replaces the whole chart, so a section the new file lacks
+    /// is not drawn.
     /// </summary>
     class C_Micapsdata: C_ChartBase
     {
@@ -45,9 +45,7 @@ namespace renvofen.micaps3
         {
             LayerZOrder layerRecord = new LayerZOrder();
             layerRecord.obj = this;
-            // The layer is added with a literal 121, not Z_Order, so changing Z_Order does not
-            // change this record.
-            layerRecord.zOrder = 121;
+            layerRecord.zOrder = Z_Order;
             list.Add(layerRecord);
         }
         public override object GetPropertyInstance()
@@ -376,41 +374,41 @@ namespace renvofen.micaps3
                 if (getData.symbolInfo[i].code == 40)//2m/s
                 {
                     map.MemTY(getData.symbolInfo[i].x, getData.symbolInfo[i].y, out x, out y);
-                    // memo holds an angle in radians. It is changed to degrees with 3.14 as π,
-                    // negated, and shifted by -90, so 0 rad draws at -90°. Codes 40, 36, 33, 41,
-                    // 34 and 35 differ only in barb length.
+                    // memo holds an angle in radians. It is changed to degrees, negated, and
+                    // shifted by -90, so 0 rad draws at -90°. Codes 40, 36, 33, 41, 34 and 35
+                    // differ only in barb length.
                     sign.DrawWindXY(pDC, new PointF(x, y), 8f,
-                        -1 * (float)Convert.ToDouble(getData.symbolInfo[i].memo) / 3.14f * 180 - 90, 1.5f, Color.Blue, 0, 1);
+                        -1 * (float)Convert.ToDouble(getData.symbolInfo[i].memo) / (float)Math.PI * 180 - 90, 1.5f, Color.Blue, 0, 1);
                 }
                 if (getData.symbolInfo[i].code == 36)//4m/s
                 {
                     map.MemTY(getData.symbolInfo[i].x, getData.symbolInfo[i].y, out x, out y);
                     sign.DrawWindXY(pDC, new PointF(x, y), 10f,
-                        -1 * (float)Convert.ToDouble(getData.symbolInfo[i].memo) / 3.14f * 180 - 90, 1.5f, Color.Blue, 0, 1);
+                        -1 * (float)Convert.ToDouble(getData.symbolInfo[i].memo) / (float)Math.PI * 180 - 90, 1.5f, Color.Blue, 0, 1);
                 }
                 if (getData.symbolInfo[i].code == 33)//6m/s
                 {
                     map.MemTY(getData.symbolInfo[i].x, getData.symbolInfo[i].y, out x, out y);
                     sign.DrawWindXY(pDC, new PointF(x, y), 12f,
-                        -1 * (float)Convert.ToDouble(getData.symbolInfo[i].memo) / 3.14f * 180 - 90, 1.5f, Color.Blue, 0, 1);
+                        -1 * (float)Convert.ToDouble(getData.symbolInfo[i].memo) / (float)Math.PI * 180 - 90, 1.5f, Color.Blue, 0, 1);
                 }
                 if (getData.symbolInfo[i].code == 41)//8m/s
                 {
                     map.MemTY(getData.symbolInfo[i].x, getData.symbolInfo[i].y, out x, out y);
                     sign.DrawWindXY(pDC, new PointF(x, y), 16f,
-                        -1 * (float)Convert.ToDouble(getData.symbolInfo[i].memo) / 3.14f * 180 - 90, 1.5f, Color.Blue, 0, 1);
+                        -1 * (float)Convert.ToDouble(getData.symbolInfo[i].memo) / (float)Math.PI * 180 - 90, 1.5f, Color.Blue, 0, 1);
                 }
                 if (getData.symbolInfo[i].code == 34)//10m/s
                 {
                     map.MemTY(getData.symbolInfo[i].x, getData.symbolInfo[i].y, out x, out y);
                     sign.DrawWindXY(pDC, new PointF(x, y), 20f,
-                        -1 * (float)Convert.ToDouble(getData.symbolInfo[i].memo) / 3.14f * 180 - 90, 1.5f, Color.Blue, 0, 1);
+                        -1 * (float)Convert.ToDouble(getData.symbolInfo[i].memo) / (float)Math.PI * 180 - 90, 1.5f, Color.Blue, 0, 1);
                 }
                 if (getData.symbolInfo[i].code == 35)//12m/s
                 {
                     map.MemTY(getData.symbolInfo[i].x, getData.symbolInfo[i].y, out x, out y);
                     sign.DrawWindXY(pDC, new PointF(x, y), 24f,
-                        -1 * (float)Convert.ToDouble(getData.symbolInfo[i].memo) / 3.14f * 180 - 90, 1.5f, Color.Blue, 0, 1);
+                        -1 * (float)Convert.ToDouble(getData.symbolInfo[i].memo) / (float)Math.PI * 180 - 90, 1.5f, Color.Blue, 0, 1);
                 }
                 // Code 42 draws two opposed barbs, at 0° and 180°, the second offset by (9.75,
                 // -19.5) pixels.
@@ -497,6 +495,7 @@ namespace renvofen.micaps3
             if (Convert.ToInt32(strArr[0]) == 0 ||
             strArr[1] != "diamond" || strArr[2] != "14")
             {
+                fileReader.Close();
                 return "not surface file";
             }
             /*判断是什么类型的数据格式，判断是否有时效信息，时间信息*/
@@ -519,6 +518,7 @@ namespace renvofen.micaps3
             this.filename = filename;
             cb_filename = filename;
             cb_fileType = 14;
+            getData = new micapsDataStruct();
             /*读区文件头信息*/
             data = fileReader.ReadLine();
             /*解析其他内容*/
@@ -624,11 +624,12 @@ namespace renvofen.micaps3
                         data = getNextLine(fileReader);
                         strArr = ToStringArray(data);
                         // For symbol lines only the label count is kept. The label value and
-                        // positions are not read, and no coordinate line is consumed.
+                        // positions are not read, and their coordinate line is skipped.
                         getData.lineSymbolInfo[i].labelNum = 0;
                         if (strArr[0] == "2" && Convert.ToInt32(strArr[2]) > 0)/*有标注*/
                         {
                             getData.lineSymbolInfo[i].labelNum = Convert.ToInt32(strArr[2]);
+                            data = getNextLine(fileReader);
                         }
                     }
                 }
@@ -710,8 +711,7 @@ namespace renvofen.micaps3
                 //站点说明信息
                 if (strArr[1] == "STATION" && strArr[2] == "SITUATION" && strArr[0] == "2")
                 {
-                    // The station section has no count and runs to end of file. The last pass
-                    // reads null and still appends a StationData whose fields are null.
+                    // The station section has no count and runs to end of file.
                     nn = 0;
                     // Stations form a singly linked list headed by getData.stationInfo, kept in
                     // file order.
@@ -719,6 +719,8 @@ namespace renvofen.micaps3
                     while (data != null)
                     {
                         data = getNextLine(fileReader);
+                        if (data == null)
+                            break;
                         strArr = ToStringArray(data);
                         now = new StationData();
                         now.station = strArr[1];//区站号
@@ -871,14 +873,11 @@ namespace renvofen.micaps3
             for (int i = 0; i < filenames.Length; i++)
             {
                 nextPicTime = this.getDateTimeFromFilename(filenames[i], out basetime, out fcstminutes);
-                // The scan stops at the first file whose name does not parse, because its time
-                // equals DateTime.MinValue. Files are sorted by full path, so one unparsable name
-                // early in the folder ends the search. The method then returns "--" with interval
-                // still at TimeSpan.MaxValue minutes.
+                // A file whose name does not parse, so its time equals DateTime.MinValue, is
+                // passed over.
                 if(nextPicTime==System.DateTime.MinValue)
                 {
-                    realInterval = interval;
-                    return nextPic;
+                    continue;
                 }
 
                 // The distance is absolute, so the nearest file before or after specialTime wins.
@@ -895,8 +894,9 @@ namespace renvofen.micaps3
                 }
             }
             realInterval = interval;
-            // If the folder holds files but none closer than MaxValue, n stays 0 and the first
-            // file is returned. An empty folder makes filenames[0] throw.
+            // If no name parses, interval is still TimeSpan.MaxValue minutes and "--" is returned.
+            if (interval == TimeSpan.MaxValue.TotalMinutes)
+                return nextPic;
             return filenames[n];
 
         }

@@ -81,6 +81,25 @@ public class C_MicapsdataTests
     }
 
     [Fact]
+    public void ReadFileAgainKeepsOnlyTheNewFileAndReadsSymbolLineLabels()
+    {
+        C_Micapsdata layer = new C_Micapsdata();
+        layer.ReadFile(sample);
+        // no LINES or CLOSED CONTOURS; the first of two symbol lines has a label and its place line
+        string other = Path.Combine(TempFolder(), "23071520.000");
+        File.WriteAllText(other, "diamond 14 two_symbol_lines\n23 07 15 20 0\nLINES SYMBOL 2\n38\n2 3\n"
+            + "95.0 40.0 0.0 100.0 44.0 0.0 105.0 40.0 0.0\n1010 1\n100.0 44.5 0.0\n3\n2 2\n"
+            + "80.0 30.0 0.0 90.0 30.0 0.0\n0 0\nSYMBOLS 1\n26 90.0 22.0 0.0 0\n");
+        Assert.Equal("Sucess", layer.ReadFile(other));
+        Bitmap bitmap = DrawSample(layer);
+        Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(350, 300).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(470, 400).ToArgb());
+        // the second symbol line, code 3, red: 85 E, 30 N
+        Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(150, 300).ToArgb());
+        Assert.True(Marked(bitmap, 200, 380));
+    }
+
+    [Fact]
     public void AddLayerPutsTheLayerWithOrder121()
     {
         C_Micapsdata layer = new C_Micapsdata();
@@ -120,8 +139,13 @@ public class C_MicapsdataTests
         Assert.Equal(Path.Combine(folder, "23071508.024"), nearest);
         Assert.Equal(120, interval);
 
-        // a name that does not parse, sorted first, ends the scan
+        // a name that does not parse, sorted first, is passed over
         File.WriteAllText(Path.Combine(folder, "0readme.txt"), "");
-        Assert.Equal("--", layer.getFilenameByTimeInterval(Path.Combine(folder, names[0]), 0, new DateTime(2023, 7, 16, 6, 0, 0), out interval));
+        Assert.Equal(nearest, layer.getFilenameByTimeInterval(Path.Combine(folder, names[0]), 0, new DateTime(2023, 7, 16, 6, 0, 0), out interval));
+
+        // with no name that parses, the placeholder
+        string notes = Path.Combine(TempFolder(), "readme.txt");
+        File.WriteAllText(notes, "");
+        Assert.Equal("--", layer.getFilenameByTimeInterval(notes, 0, new DateTime(2023, 7, 16, 6, 0, 0), out interval));
     }
 }
