@@ -416,7 +416,7 @@ namespace renvofen.micaps3
                 {
                     map.MemTY(getData.symbolInfo[i].x, getData.symbolInfo[i].y, out x, out y);
                     sign.DrawWindXY(pDC, new PointF(x, y), 20f, 0, 1.5f, Color.Blue, 0, 1);
-                    sign.DrawWindXY(pDC, new PointF(x + (float)9.75, y - (float)19.5), 20f, 180, 1.5f, Color.Blue, 0, 1);
+                    sign.DrawWindXY(pDC, new PointF(x + 9.75f, y - 19.5f), 20f, 180, 1.5f, Color.Blue, 0, 1);
                 }
 
             }
@@ -812,7 +812,7 @@ namespace renvofen.micaps3
         /// </summary>
         public override DateTime getDateTimeFromFilename(string filename, out System.DateTime basetime, out int fcstminutes)
         {
-            DateTime tm = new System.DateTime(1, 1, 1, 0, 0, 0);
+            DateTime tm = System.DateTime.MinValue;
             string tail = filename;
             // Only the part after the last directory separator is parsed. LastIndexOf returns -1
             // when there is none, so the whole string is kept, giving the plain file name.
@@ -824,9 +824,8 @@ namespace renvofen.micaps3
             // 08:00 and a valid time 24 hours later, with fcstminutes 1440.
             if (tail.Length == 12)
             {
-                // Any bad digit or out-of-range date is swallowed, and the method returns year 1,
-                // day 1, 00:00. That value equals DateTime.MinValue. basetime is also left at
-                // MinValue and fcstminutes at -1.
+                // Any bad digit or out-of-range date is swallowed, and the method returns
+                // DateTime.MinValue. basetime is also left at MinValue and fcstminutes at -1.
                 try
                 {
                     // The two-digit year is always put in the 2000s, so "99" reads as 2099.
