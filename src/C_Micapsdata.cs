@@ -777,33 +777,32 @@ namespace renvofen.micaps3
         /// </summary>
         public static string[] ToStringArray(string line)
         {
-            string[] temp, temp1;
-            temp = new string[100];
-            temp1 = new string[100];
+            string[] tokens, words;
+            tokens = new string[100];
             if (line == null)
             {
-                temp[0] = "0";
-                return temp;
+                tokens[0] = "0";
+                return tokens;
             }
             if (line.Length == 0)
             {
-                temp[0] = "0";
-                return temp;
+                tokens[0] = "0";
+                return tokens;
             }
-            temp1 = line.Split(@" ".ToCharArray());
+            words = line.Split(@" ".ToCharArray());
             int nn = 0;
-            for (int j = 0; j < temp1.Length; j++)
+            for (int j = 0; j < words.Length; j++)
             {
-                if (temp1[j].Trim() != "")
+                if (words[j].Trim() != "")
                 {
                     nn++;
                     // Tokens are 1-based so that slot 0 can hold the count. This is why callers
                     // test strArr[0] against a field count and read values from index 1.
-                    temp[nn] = temp1[j].Trim();
+                    tokens[nn] = words[j].Trim();
                 }
             }
-            temp[0] = Convert.ToString(nn);
-            return temp;
+            tokens[0] = Convert.ToString(nn);
+            return tokens;
         }
 
         /// <summary>
@@ -813,10 +812,9 @@ namespace renvofen.micaps3
         public override DateTime getDateTimeFromFilename(string filename, out System.DateTime basetime, out int fcstminutes)
         {
             DateTime tm = System.DateTime.MinValue;
-            string tail = filename;
             // Only the part after the last directory separator is parsed. LastIndexOf returns -1
             // when there is none, so the whole string is kept, giving the plain file name.
-            tail = tail.Substring(tail.LastIndexOf(Path.DirectorySeparatorChar) + 1, tail.Length - tail.LastIndexOf(Path.DirectorySeparatorChar) - 1);
+            string tail = filename.Substring(filename.LastIndexOf(Path.DirectorySeparatorChar) + 1, filename.Length - filename.LastIndexOf(Path.DirectorySeparatorChar) - 1);
             basetime = System.DateTime.MinValue;
             fcstminutes = -1;
             // A usable name is exactly 12 characters: yyMMddHH, one separator character at index
@@ -853,9 +851,8 @@ namespace renvofen.micaps3
             // Lists every file in the folder of fullPathFile and returns the one whose
             // forecast-valid time is closest to specialTime. realInterval is that distance in
             // minutes.
-            string path = fullPathFile;
             // fullPathFile must contain a directory separator, or Substring gets length -1 and throws.
-            path = path.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar));
+            string path = fullPathFile.Substring(0, fullPathFile.LastIndexOf(Path.DirectorySeparatorChar));
             string[] filenames = System.IO.Directory.GetFiles(path, "*.*");
             System.Array.Sort<string>(filenames);
             System.DateTime nextPicTime;
