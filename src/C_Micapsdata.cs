@@ -73,18 +73,18 @@ namespace renvofen.micaps3
             {
             for (int i = 0; i < getData.linesNum; i++)
             {
-                PointF[] puls = new PointF[getData.lineInfo[i].pntNum];
+                PointF[] points = new PointF[getData.lineInfo[i].pntNum];
                 for (int j = 0; j < getData.lineInfo[i].pntNum; j++)
                 {
                     map.MemTY(getData.lineInfo[i].x[j], getData.lineInfo[i].y[j], out x, out y);
-                    puls[j].X = x;
-                    puls[j].Y = y;
+                    points[j].X = x;
+                    points[j].Y = y;
                 }
                 // DrawLines needs at least two points, so a line with fewer than two points throws
                 // here.
                 pDC.DrawLines(
                     new Pen(property.线条颜色, getData.lineInfo[i].lineWidth),
-                    puls);
+                    points);
                 //画标注
                 for (int j = 0; j < getData.lineInfo[i].labelNum; j++)
                 {
@@ -104,12 +104,12 @@ namespace renvofen.micaps3
             Color clr = Color.Blue;
             for (int i = 0; i < getData.lineSymbolNum; i++)
             {
-                PointF[] puls = new PointF[getData.lineSymbolInfo[i].pntNum];
+                PointF[] points = new PointF[getData.lineSymbolInfo[i].pntNum];
                 for (int j = 0; j < getData.lineSymbolInfo[i].pntNum; j++)
                 {
                     map.MemTY(getData.lineSymbolInfo[i].x[j], getData.lineSymbolInfo[i].y[j], out x, out y);
-                    puls[j].X = x;
-                    puls[j].Y = y;
+                    points[j].X = x;
+                    points[j].Y = y;
                 }
                 if(getData.lineSymbolInfo[i].code==0)
                     clr = Color.Brown;
@@ -144,21 +144,21 @@ namespace renvofen.micaps3
                         PointF p5 = new PointF();
                         for (int j = 0; j < getData.lineSymbolInfo[i].pntNum ; j++)
                         {
-                            p5.X += puls[j].X;
-                            p5.Y += puls[j].Y;
+                            p5.X += points[j].X;
+                            p5.Y += points[j].Y;
                         }
                         p5.X /= getData.lineSymbolInfo[i].pntNum;
                         p5.Y /= getData.lineSymbolInfo[i].pntNum;
                         for (int j = 1; j < getData.lineSymbolInfo[i].pntNum-1 ; j++)
                         {
                             PointF p6 = new PointF();
-                            float dx = p5.X - puls[j].X;
-                            float dy = p5.Y - puls[j].Y;
+                            float dx = p5.X - points[j].X;
+                            float dy = p5.Y - points[j].Y;
                             float dz = (float)Math.Sqrt(dx * dx + dy * dy);
-                            p6.X = puls[j].X + 12 * dx / dz;
-                            p6.Y = puls[j].Y + 12 * dy / dz;
+                            p6.X = points[j].X + 12 * dx / dz;
+                            p6.Y = points[j].Y + 12 * dy / dz;
 
-                            pDC.DrawLine(new Pen(Color.Red, getData.lineSymbolInfo[i].lineWidth), puls[j], p6); 
+                            pDC.DrawLine(new Pen(Color.Red, getData.lineSymbolInfo[i].lineWidth), points[j], p6); 
                         }
                     }
                     
@@ -179,7 +179,7 @@ namespace renvofen.micaps3
                 // above.
                 pDC.DrawLines(
                     new Pen(clr, getData.lineSymbolInfo[i].lineWidth),
-                    puls);
+                    points);
                 for (int j = 0; j < getData.lineSymbolInfo[i].labelNum; j++)
                 {
                 }
@@ -363,12 +363,12 @@ namespace renvofen.micaps3
                 if (getData.symbolInfo[i].code == 43)//渍水
                 {
                     map.MemTY(getData.symbolInfo[i].x, getData.symbolInfo[i].y, out x, out y);
-                    PointF[] puls = new PointF[4];
-                    puls[0] = new PointF(x - 3, y + 10);
-                    puls[1] = new PointF(x - 3, y - 5);
-                    puls[2] = new PointF(x + 3, y - 5);
-                    puls[3] = new PointF(x + 3, y + 2);
-                    pDC.DrawLines(new Pen(Color.Blue), puls);
+                    PointF[] points = new PointF[4];
+                    points[0] = new PointF(x - 3, y + 10);
+                    points[1] = new PointF(x - 3, y - 5);
+                    points[2] = new PointF(x + 3, y - 5);
+                    points[3] = new PointF(x + 3, y + 2);
+                    pDC.DrawLines(new Pen(Color.Blue), points);
                 }
                 //画风向风杆符号
                 if (getData.symbolInfo[i].code == 40)//2m/s
@@ -427,18 +427,18 @@ namespace renvofen.micaps3
             {
                 for (int i = 0; i < getData.closed_ContoursNum; i++)
                 {
-                    PointF[] puls = new PointF[getData.closeLineInfo[i].pntNum];
+                    PointF[] points = new PointF[getData.closeLineInfo[i].pntNum];
                     for (int j = 0; j < getData.closeLineInfo[i].pntNum; j++)
                     {
                         map.MemTY(getData.closeLineInfo[i].x[j], getData.closeLineInfo[i].y[j], out x, out y);
-                        puls[j].X = x;
-                        puls[j].Y = y;
+                        points[j].X = x;
+                        points[j].Y = y;
                     }
                     // The closed contour is drawn as an open polyline, so it only closes if the
                     // file repeats the first point at the end.
                     pDC.DrawLines(
                         new Pen(Color.Blue, getData.closeLineInfo[i].lineWidth),
-                        puls);
+                        points);
                     //画标注
                     for (int j = 0; j < getData.closeLineInfo[i].labelNum; j++)
                     {
